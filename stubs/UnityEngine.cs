@@ -106,7 +106,7 @@ public class Object {
 
 	public static void Destroy(Object obj, float t = 0) {
 		Component component = obj as Component;
-		if (component != null)
+		if(component != null)
 			component.gameObject.m_components.Remove(component);
 		else
 			((GameObject)obj).m_destroyAt = Math.Min(((GameObject)obj).m_destroyAt, Time.time + t);
@@ -115,8 +115,8 @@ public class Object {
 	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 		GameObject prefab = (GameObject)original, clone = new GameObject(prefab.name);
 		clone.tag = prefab.tag;
-		foreach (Component c in prefab.m_components)
-			if (!(c is Transform)) clone.Add((Component)c.MemberwiseClone());
+		foreach(Component c in prefab.m_components)
+			if(!(c is Transform)) clone.Add((Component)c.MemberwiseClone());
 		clone.transform.position = position;
 		clone.transform.rotation = rotation;
 		Console.WriteLine("Instantiate " + prefab.name + " " + position);
@@ -144,9 +144,9 @@ public class GameObject : Object {
 	public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 	public void SendMessage(string methodName, object value, SendMessageOptions options) {
 		bool received = false;
-		foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
+		foreach(MonoBehaviour b in GetComponents<MonoBehaviour>())
 			received |= Engine.Call(b, methodName, value);
-		if (!received && options == SendMessageOptions.RequireReceiver)
+		if(!received && options == SendMessageOptions.RequireReceiver)
 			Console.Error.WriteLine("SendMessage " + methodName + " has no receiver!");
 	}
 }
@@ -173,9 +173,9 @@ public class Transform : Component {
 	public Transform parent {
 		get { return m_parent; }
 		set {
-			if (m_parent != null) m_parent.m_children.Remove(this);
+			if(m_parent != null) m_parent.m_children.Remove(this);
 			m_parent = value;
-			if (value != null) value.m_children.Add(this);
+			if(value != null) value.m_children.Add(this);
 		}
 	}
 	public int childCount { get { return m_children.Count; } }
@@ -234,11 +234,11 @@ public static class PlayerPrefs {
 	static string s_loadedFrom;
 
 	static Dictionary<string, int> Ints() {
-		if (s_loadedFrom != path) {
+		if(s_loadedFrom != path) {
 			s_loadedFrom = path;
 			s_ints = new Dictionary<string, int>();
-			if (File.Exists(path))
-				foreach (string line in File.ReadAllLines(path))
+			if(File.Exists(path))
+				foreach(string line in File.ReadAllLines(path))
 					s_ints[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
 		}
 		return s_ints;
@@ -286,31 +286,31 @@ public static class Engine {
 	}
 
 	public static void Frame() {
-		foreach (GameObject o in objects.ToArray())
-			if (o.m_destroyAt <= Time.time + Slack) {
+		foreach(GameObject o in objects.ToArray())
+			if(o.m_destroyAt <= Time.time + Slack) {
 				objects.Remove(o);
 				Console.WriteLine("Destroy " + o.name);
 			}
 		GameObject[] scene = objects.ToArray();
-		foreach (MonoBehaviour b in Behaviours(scene))
-			if (!b.m_started) {
+		foreach(MonoBehaviour b in Behaviours(scene))
+			if(!b.m_started) {
 				b.m_started = true;
 				Call(b, "Start");
 			}
 		Send(scene, "Update");
-		foreach (Tuple<MonoBehaviour, IEnumerator, float> c in s_coroutines.ToArray())
-			if (c.Item3 <= Time.time + Slack) {
+		foreach(Tuple<MonoBehaviour, IEnumerator, float> c in s_coroutines.ToArray())
+			if(c.Item3 <= Time.time + Slack) {
 				s_coroutines.Remove(c);
-				if (objects.Contains(c.Item1.gameObject)) Resume(c.Item1, c.Item2);
+				if(objects.Contains(c.Item1.gameObject)) Resume(c.Item1, c.Item2);
 			}
 		Collider[] colliders = scene.SelectMany(o => o.GetComponents<Collider>()).ToArray();
-		for (int i = 0; i < colliders.Length; i++)
-			for (int j = i + 1; j < colliders.Length; j++) {
+		for(int i = 0; i < colliders.Length; i++)
+			for(int j = i + 1; j < colliders.Length; j++) {
 				Collider a = colliders[i], b = colliders[j];
 				Tuple<Collider, Collider> pair = Tuple.Create(a, b);
-				if (Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius)
+				if(Vector3.Distance(a.transform.position, b.transform.position) >= a.radius + b.radius)
 					s_touching.Remove(pair);
-				else if (s_touching.Add(pair)) {
+				else if(s_touching.Add(pair)) {
 					a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
 					b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
 				}
@@ -328,13 +328,13 @@ public static class Engine {
 	}
 
 	static void Send(GameObject[] scene, string message) {
-		foreach (MonoBehaviour b in Behaviours(scene))
-			if (b.m_started) Call(b, message);
+		foreach(MonoBehaviour b in Behaviours(scene))
+			if(b.m_started) Call(b, message);
 	}
 
 	// Runs a coroutine to its next yield and keeps it until its wait is over.
 	internal static void Resume(MonoBehaviour owner, IEnumerator routine) {
-		if (routine.MoveNext()) {
+		if(routine.MoveNext()) {
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			s_coroutines.Add(Tuple.Create(owner, routine, Time.time + (wait == null ? 0 : wait.seconds)));
 		}
@@ -342,9 +342,9 @@ public static class Engine {
 
 	// Calls a script's message by name, private ones and those of base classes included.
 	internal static bool Call(MonoBehaviour b, string name, params object[] args) {
-		for (Type t = b.GetType(); t != null; t = t.BaseType) {
+		for(Type t = b.GetType(); t != null; t = t.BaseType) {
 			MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name);
-			if (m != null) {
+			if(m != null) {
 				m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
 				return true;
 			}
