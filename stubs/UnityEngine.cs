@@ -105,11 +105,11 @@ public class Object {
 	public string name;
 
 	public static void Destroy(Object obj, float t = 0) {
-		Component component = obj as Component;
-		if(component != null)
-			component.gameObject.m_components.Remove(component);
+		GameObject o = obj as GameObject;
+		if(o == null)
+			((Component)obj).gameObject.m_components.Remove((Component)obj);
 		else
-			((GameObject)obj).m_destroyAt = Math.Min(((GameObject)obj).m_destroyAt, Time.time + t);
+			o.m_destroyAt = Math.Min(o.m_destroyAt, Time.time + t);
 	}
 
 	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
@@ -238,8 +238,8 @@ public static class PlayerPrefs {
 			s_loadedFrom = path;
 			s_ints = new Dictionary<string, int>();
 			if(File.Exists(path))
-				foreach(string line in File.ReadAllLines(path))
-					s_ints[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
+				foreach(string[] pair in File.ReadAllLines(path).Select(line => line.Split('=')))
+					s_ints[pair[0]] = int.Parse(pair[1]);
 		}
 		return s_ints;
 	}
