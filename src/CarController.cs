@@ -61,13 +61,12 @@ public class CarController : MonoBehaviour {
 		if(transform.position.x > 209)
 		{
 			transform.position = new Vector3(209, transform.position.y, transform.position.z);
-			// A Quaternion of all zeros, not Quaternion.identity.
-			transform.rotation = new Quaternion(0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 		}
 		if(transform.position.x < 191)
 		{
 			transform.position = new Vector3(191, transform.position.y, transform.position.z);
-			transform.rotation = new Quaternion(0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 		}
 		// Past z 3300 the car wraps back to z 30 and the camera jumps with it, making the road
 		// loop.

@@ -52,7 +52,7 @@ public struct Quaternion {
 	}
 	internal Quaternion Normalized() {
 		float n = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
-		return n == 0 ? identity : new Quaternion(x / n, y / n, z / n, w / n);
+		return new Quaternion(x / n, y / n, z / n, w / n);
 	}
 }
 
